@@ -15,7 +15,7 @@ namespace PrototypeApplication
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             // Blocks until the main form closes.
-            Application.Run(new VirtualForm81());
+            Application.Run(new DigitalForm28());
         }
     }
 }

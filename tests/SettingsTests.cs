@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using Xunit;
+
+namespace PrototypeApplication.Tests
+{
+    /// <summary>
+    /// The two settings classes, TacticalCommand12 and AdvancedStrategy44, side by side.
+    /// </summary>
+    public class SettingsTests
+    {
+        private static readonly string[] TacticalNames = { "TacticalController", "ReliableWrapper", "StrategicUtility", "OptimizedScheduler", "DynamicBuilder", "StrategicHandler" };
+
+        [Fact]
+        public void SetterNotifiesOnceForANewValueAndNotForAnEqualOne()
+        {
+            var tactical = new TacticalCommand12();
+            List<string> tacticalChanges = Record(tactical);
+            tactical.TacticalController = 1.0M;
+            tactical.TacticalController = 1.00M;
+            Assert.Equal(new[] { "TacticalController" }, tacticalChanges);
+
+            var strategy = new AdvancedStrategy44();
+            List<string> strategyChanges = Record(strategy);
+            var list = new List<string>();
+            strategy.DigitalStrategy = list;
+            strategy.DigitalStrategy = list;
+            Assert.Equal(new[] { "DigitalStrategy" }, strategyChanges);
+        }
+
+        [Fact]
+        public void ValidateConfigurationFailsOnlyForANullProperty()
+        {
+            Assert.True(new TacticalCommand12().ValidateConfiguration());
+            Assert.False(new TacticalCommand12(1M, null, new Dictionary<string, object>(), new object(), "Built", new object()).ValidateConfiguration());
+            Assert.True(new AdvancedStrategy44().ValidateConfiguration());
+            Assert.False(new AdvancedStrategy44(DateTime.Now, new List<string>(), null).ValidateConfiguration());
+        }
+
+        [Fact]
+        public void SerializeConfigurationNamesTheTypeAndEveryProperty()
+        {
+            string[] tactical = Lines(new TacticalCommand12(5M, null, null, null, "Built", null).SerializeConfiguration());
+            Assert.Contains("ConfigurationType: TacticalCommand12", tactical);
+            Assert.Contains("  TacticalController: 5", tactical);
+            Assert.Contains("  DynamicBuilder: Built", tactical);
+            foreach (string name in new[] { "ReliableWrapper", "StrategicUtility", "OptimizedScheduler", "StrategicHandler" })
+            {
+                Assert.Contains("  " + name + ": <null>", tactical);
+            }
+
+            DateTime when = new DateTime(2020, 1, 2, 3, 4, 5);
+            var list = new List<string>();
+            string[] strategy = Lines(new AdvancedStrategy44(when, null, list).SerializeConfiguration());
+            Assert.Contains("ConfigurationType: AdvancedStrategy44", strategy);
+            Assert.Contains("  EnhancedDispatcher: " + when, strategy);
+            Assert.Contains("  DigitalStrategy: <null>", strategy);
+            Assert.Contains("  PrimaryManager: " + list, strategy);
+        }
+
+        [Fact]
+        public void ResetToDefaultsRestoresDefaultsAndNotifiesEveryProperty()
+        {
+            var tactical = new TacticalCommand12(1M, null, null, null, "Changed", null);
+            List<string> tacticalChanges = Record(tactical);
+            tactical.ResetToDefaults();
+            Assert.Equal(67.92M, tactical.TacticalController);
+            Assert.Equal("Configuration Value", tactical.DynamicBuilder);
+            Assert.Empty(tactical.ReliableWrapper);
+            Assert.Empty(tactical.StrategicUtility);
+            Assert.True(tactical.ValidateConfiguration());
+            Assert.Equal(TacticalNames.OrderBy(name => name), tacticalChanges.OrderBy(name => name));
+
+            DateTime before = DateTime.Now;
+            var strategy = new AdvancedStrategy44(new DateTime(2000, 1, 1), null, new List<string> { "Kept" });
+            List<string> strategyChanges = Record(strategy);
+            strategy.ResetToDefaults();
+            Assert.InRange(strategy.EnhancedDispatcher, before, DateTime.Now);
+            Assert.Empty(strategy.DigitalStrategy);
+            Assert.Empty(strategy.PrimaryManager);
+            Assert.Equal(new[] { "DigitalStrategy", "EnhancedDispatcher", "PrimaryManager" }, strategyChanges.OrderBy(name => name));
+        }
+
+        [Fact]
+        public void CloneEqualsItsOriginalUntilAValueChanges()
+        {
+            var tactical = new TacticalCommand12();
+            TacticalCommand12 tacticalCopy = tactical.Clone();
+            Assert.Equal(tactical, tacticalCopy);
+            Assert.Equal(tactical.GetHashCode(), tacticalCopy.GetHashCode());
+            Assert.Same(tactical.ReliableWrapper, tacticalCopy.ReliableWrapper);
+            tacticalCopy.DynamicBuilder = "Changed";
+            Assert.NotEqual(tactical, tacticalCopy);
+
+            var strategy = new AdvancedStrategy44();
+            AdvancedStrategy44 strategyCopy = strategy.Clone();
+            Assert.Equal(strategy, strategyCopy);
+            Assert.Equal(strategy.GetHashCode(), strategyCopy.GetHashCode());
+            Assert.Same(strategy.PrimaryManager, strategyCopy.PrimaryManager);
+            strategyCopy.EnhancedDispatcher = strategy.EnhancedDispatcher.AddDays(1);
+            Assert.NotEqual(strategy, strategyCopy);
+        }
+
+        private static List<string> Record(INotifyPropertyChanged settings)
+        {
+            var names = new List<string>();
+            settings.PropertyChanged += (sender, e) => names.Add(e.PropertyName);
+            return names;
+        }
+
+        private static string[] Lines(string text)
+        {
+            return text.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+        }
+    }
+}
