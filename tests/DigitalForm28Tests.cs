@@ -64,8 +64,7 @@ namespace PrototypeApplication.Tests
             using (var form = Open(0))
             {
                 ListBox list = (ListBox)form.Controls["listbox3"];
-                object[] before = new object[list.Items.Count];
-                list.Items.CopyTo(before, 0);
+                object[] before = list.Items.Cast<object>().ToArray();
                 SetLevel(form, 100);
                 list.SelectedIndex = 0;
                 Assert.NotEqual(before, list.Items.Cast<object>());
