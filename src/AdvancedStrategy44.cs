@@ -176,6 +176,7 @@ namespace PrototypeApplication
         /// <summary>
         /// Occurs when a property value changes.
         /// </summary>
+        [field: NonSerialized]
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
@@ -306,7 +307,7 @@ namespace PrototypeApplication
         {
             var sb = new StringBuilder();
             sb.AppendLine("ConfigurationType: " + GetType().Name);
-            // Fixed format and local time; the list values print as type names, not contents.
+            // Fixed format and local time; the list values print their items.
             sb.AppendLine("SerializedAt: " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             sb.AppendLine("Properties:");
             
@@ -314,7 +315,7 @@ namespace PrototypeApplication
             foreach (var prop in properties)
             {
                 var value = prop.GetValue(this, null);
-                sb.AppendLine("  " + prop.Name + ": " + (value != null ? value.ToString() : "<null>"));
+                sb.AppendLine("  " + prop.Name + ": " + (value is List<string> ? string.Join(", ", (List<string>)value) : value != null ? value.ToString() : "<null>"));
             }
             
             return sb.ToString();

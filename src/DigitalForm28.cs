@@ -119,6 +119,8 @@ namespace PrototypeApplication
             dynamicTimer.Interval = 5000;
             dynamicTimer.Tick += new EventHandler(DigitalForm28DynamicTimer_Tick);
             dynamicTimer.Enabled = true;
+            // Released with the form, so it stops ticking once the window is closed.
+            this.Disposed += new EventHandler((object sender, EventArgs e) => this.dynamicTimer.Dispose());
         }
 
         private void DigitalForm28DynamicTimer_Tick(object sender, EventArgs e)

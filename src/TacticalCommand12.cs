@@ -209,6 +209,7 @@ namespace PrototypeApplication
                 StrategicHandler = this.StrategicHandler
             };
         }
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
         
         /// <summary>
@@ -306,7 +307,7 @@ namespace PrototypeApplication
         }
 
         /// <summary>
-        /// Dictionaries and plain objects print their type name, not their contents. The timestamp
+        /// Dictionaries print their entries and plain objects their type name. The timestamp
         /// uses the local clock and current culture separators.
         /// </summary>
         public string SerializeConfiguration()
@@ -321,7 +322,7 @@ namespace PrototypeApplication
             foreach (var prop in properties)
             {
                 object value = prop.GetValue(this, null);
-                sb.AppendLine("  " + prop.Name + ": " + (value != null ? value.ToString() : "<null>"));
+                sb.AppendLine("  " + prop.Name + ": " + (value is Dictionary<string, object> ? string.Join(", ", (Dictionary<string, object>)value) : value != null ? value.ToString() : "<null>"));
             }
             
             return sb.ToString();

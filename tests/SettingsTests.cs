@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using Xunit;
 
 namespace PrototypeApplication.Tests
@@ -28,6 +30,10 @@ namespace PrototypeApplication.Tests
             strategy.DigitalStrategy = list;
             strategy.DigitalStrategy = list;
             Assert.Equal(new[] { "DigitalStrategy" }, strategyChanges);
+
+            // The test's handler is not serializable, so a subscriber must not be saved with the settings.
+            new BinaryFormatter().Serialize(new MemoryStream(), tactical);
+            new BinaryFormatter().Serialize(new MemoryStream(), strategy);
         }
 
         [Fact]
@@ -42,22 +48,23 @@ namespace PrototypeApplication.Tests
         [Fact]
         public void SerializeConfigurationNamesTheTypeAndEveryProperty()
         {
-            string[] tactical = Lines(new TacticalCommand12(5M, null, null, null, "Built", null).SerializeConfiguration());
+            var wrapper = new Dictionary<string, object> { { "Key", 1 } };
+            string[] tactical = Lines(new TacticalCommand12(5M, wrapper, null, null, "Built", null).SerializeConfiguration());
             Assert.Contains("ConfigurationType: TacticalCommand12", tactical);
             Assert.Contains("  TacticalController: 5", tactical);
+            Assert.Contains("  ReliableWrapper: [Key, 1]", tactical);
             Assert.Contains("  DynamicBuilder: Built", tactical);
-            foreach (string name in new[] { "ReliableWrapper", "StrategicUtility", "OptimizedScheduler", "StrategicHandler" })
+            foreach (string name in new[] { "StrategicUtility", "OptimizedScheduler", "StrategicHandler" })
             {
                 Assert.Contains("  " + name + ": <null>", tactical);
             }
 
             DateTime when = new DateTime(2020, 1, 2, 3, 4, 5);
-            var list = new List<string>();
-            string[] strategy = Lines(new AdvancedStrategy44(when, null, list).SerializeConfiguration());
+            string[] strategy = Lines(new AdvancedStrategy44(when, null, new List<string> { "Alpha", "Beta" }).SerializeConfiguration());
             Assert.Contains("ConfigurationType: AdvancedStrategy44", strategy);
             Assert.Contains("  EnhancedDispatcher: " + when, strategy);
             Assert.Contains("  DigitalStrategy: <null>", strategy);
-            Assert.Contains("  PrimaryManager: " + list, strategy);
+            Assert.Contains("  PrimaryManager: Alpha, Beta", strategy);
         }
 
         [Fact]
