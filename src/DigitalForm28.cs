@@ -1,4 +1,3 @@
-#define DEBUG
 using System;
 using System.Windows.Forms;
 using System.Drawing;
@@ -233,7 +232,7 @@ namespace PrototypeApplication
             {
                 if (ctrl is TextBox)
                 {
-                    ((TextBox)ctrl).Text = GetRandomConfigurationText() + " " + dynamicRandom.Next(1000, 9999);
+                    ctrl.Text = GetRandomConfigurationText() + " " + dynamicRandom.Next(1000, 9999);
                 }
                 else if (ctrl is Button || ctrl is Label)
                 {
@@ -437,7 +436,7 @@ namespace PrototypeApplication
                 
                 if (ctrl is TextBox)
                 {
-                    ((TextBox)ctrl).Text = "Configuration";
+                    ctrl.Text = "Configuration";
                 }
             }
         }
@@ -477,8 +476,7 @@ namespace PrototypeApplication
         private void ExecuteDynamicBehavior()
         {
             // Next(1, 6) yields 1 to 5, so the default branch is never reached.
-            int behaviorChoice = dynamicRandom.Next(1, 6);
-            switch (behaviorChoice)
+            switch (dynamicRandom.Next(1, 6))
             {
                 case 1: UpdateControlColors(); break;
                 case 2: ModifyControlText(); break;
