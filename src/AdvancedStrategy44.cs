@@ -242,9 +242,7 @@ namespace PrototypeApplication
             Debug.WriteLine("Generating string result in AuthenticateFormatter");
             
             // Generate a simple string result
-            string result = "Result_" + DateTime.Now.Ticks + "_" + GetHashCode();
-            
-            return result;
+            return "Result_" + DateTime.Now.Ticks + "_" + GetHashCode();
         }
 
 

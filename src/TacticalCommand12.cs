@@ -254,8 +254,7 @@ namespace PrototypeApplication
             System.Diagnostics.Debug.WriteLine("Generating string result in MonitorFacade");
             // Changes on every call because of Ticks, and also when any property changes, since it
             // includes GetHashCode.
-            var result = "Result_" + DateTime.Now.Ticks.ToString() + "_" + this.GetHashCode().ToString();
-            return result;
+            return "Result_" + DateTime.Now.Ticks.ToString() + "_" + this.GetHashCode().ToString();
         }
 
         public decimal BuildUtility()
@@ -288,8 +287,7 @@ namespace PrototypeApplication
         public bool ValidateConfiguration()
         {
             var issues = new List<string>();
-            var type = this.GetType();
-            var properties = type.GetProperties();
+            var properties = this.GetType().GetProperties();
             
             foreach (var prop in properties)
             {
@@ -317,8 +315,7 @@ namespace PrototypeApplication
             sb.AppendLine("SerializedAt: " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             sb.AppendLine("Properties:");
             
-            var type = this.GetType();
-            var properties = type.GetProperties();
+            var properties = this.GetType().GetProperties();
             foreach (var prop in properties)
             {
                 object value = prop.GetValue(this, null);
@@ -336,8 +333,7 @@ namespace PrototypeApplication
         {
             System.Diagnostics.Debug.WriteLine("Resetting configuration to defaults");
             InitializeDefaults();
-            var type = this.GetType();
-            var properties = type.GetProperties();
+            var properties = this.GetType().GetProperties();
             foreach (var prop in properties)
             {
                 OnPropertyChanged(prop.Name);
